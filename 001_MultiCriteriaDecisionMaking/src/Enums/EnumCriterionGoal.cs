@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+namespace MultiCriteriaDecisionMaking.Enums
+{
+    public enum EnumCriterionGoal
+    {
+        [Description("Maximalizační kritérium")]
+        Max = 0,
+
+        [Description("Minimalizační kritérium")]
+        Min = 1,
+    }
+}

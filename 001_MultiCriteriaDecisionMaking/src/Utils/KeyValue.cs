@@ -1,0 +1,8 @@
+namespace MultiCriteriaDecisionMaking.Utils;
+
+public class KeyValue<T>
+{
+    public string Key { get; set; }
+
+    public T Value { get; set; }
+}

@@ -1,0 +1,414 @@
+using MultiCriteriaDecisionMaking;
+using MultiCriteriaDecisionMaking.Criteria;
+using MultiCriteriaDecisionMaking.Controller;
+using MultiCriteriaDecisionMaking.Enums;
+using MultiCriteriaDecisionMaking.Variants;
+
+namespace MultiCriteriaDecisionMakingTest
+{
+    [TestClass]
+    public class ControllerTest
+    {
+        /// <summary>
+        /// Тестирует добавление качественного критерия при уже существующем критерии
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertExistingQualitativeCriterion_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+
+            QualitativeCriterion criterion = new QualitativeCriterion("Criterion", 0, EnumCriterionGoal.Maximize);
+
+            controller.AddCriterion(criterion);
+
+            Action act = () => controller.AddCriterion(criterion);
+
+            Assert.ThrowsException<ArgumentException>(act);
+        }
+
+        /// <summary>
+        /// Тестирует добавление ранжирующего критерия при уже существующем критерии
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertExistingRankingCriterion_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+
+            RankingCriterion criterion = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion);
+
+            Action act = () => controller.AddCriterion(criterion);
+
+            Assert.ThrowsException<ArgumentException>(act);
+        }
+
+        /// <summary>
+        /// Тестирует добавление критерия с существующим именем
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertCriterionWithExistingName_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+
+            RankingCriterion criterion1 = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion1);
+
+            Action act = () => controller.AddCriterion(new QualitativeCriterion("Criterion", 0, EnumCriterionGoal.Maximize));
+
+            Assert.ThrowsException<ArgumentException>(act);
+        }
+
+        /// <summary>
+        /// Тестирует добавление критерия
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertCriterion_NumberOfAllPossibleCriteriaIsEqualOne()
+        {
+            DecisionController controller = new DecisionController();
+
+            RankingCriterion criterion = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion);
+
+            Assert.AreEqual(1, controller.NumberOfAllPossibleCriteria);
+        }
+
+        /// <summary>
+        /// Тестирует добавление двух критериев и возвращение критерия по значению
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByName()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+
+            Assert.AreEqual(criterion1, controller.GetCriterion("Criterion1"));
+            Assert.AreEqual(criterion2, controller.GetCriterion("Criterion2"));
+        }
+
+        /// <summary>
+        /// Тестирует добавление двух критериев и возвращение критерия по индексу
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+
+            Assert.AreEqual(criterion1, controller.GetCriterionByIndex(0));
+            Assert.AreEqual(criterion2, controller.GetCriterionByIndex(1));
+        }
+
+        /// <summary>
+        /// Тестирует добавление двух критериев и возвращение критерия по индексу
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+
+            Assert.ThrowsException<ArgumentException>(() => controller.GetCriterionByIndex(2));
+        }
+
+        /// <summary>
+        /// Тестирует добавление двух критериев и возвращение критерия по индексу
+        /// </summary>
+        [TestMethod]
+        public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex_ThrowsException2()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+
+            Assert.ThrowsException<ArgumentException>(() => controller.GetCriterionByIndex(-1));
+        }
+
+        /// <summary>
+        /// Тестирует добавление критерия и возвращение другого критерия
+        /// </summary>
+        [TestMethod]
+        public void GetCriterion_GetNonExistentCriteria_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion);
+
+            Assert.ThrowsException<ArgumentException>(() => controller.GetCriterion("NonExistentCriterion"));
+        }
+
+        /// <summary>
+        /// Тестирует добавление критериев и очистку списка критериев
+        /// </summary>
+        [TestMethod]
+        public void ClearCriteria_ClearCriteria_ReturnsZeroCriteria()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+            controller.ClearCriteria();
+
+            Assert.AreEqual(0, controller.NumberOfAllPossibleCriteria);
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с нулевым методом
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_NullMethod_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+
+            Assert.ThrowsException<ArgumentException>(() => controller.GetSortedOptimalVariantsByMethod(null, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с не указанными критериями и вариантами
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_NoCriteriaAndNoVariants_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+
+            Assert.ThrowsException<Exception>(() => controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с не указанными критериями
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_NoCriteria_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+
+            controller.Variants.Add(new Variant("Variant1"));
+
+            Assert.ThrowsException<Exception>(() => controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с не указанными критериями измерения
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_NoMeasuringCriteria_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0)
+            {
+                IsMeasuring = false
+            };
+            Variant variant = new Variant("Variant1");
+
+            variant.AddCriterionValue(criterion, 100d);
+
+            controller.AddCriterion(criterion);
+            controller.Variants.Add(variant);
+
+            Assert.ThrowsException<Exception>(() => controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с не указанными вариантами
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_NoVariants_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+            controller.AddCriterion(new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0)
+            {
+                IsMeasuring = true
+            });
+
+            Assert.ThrowsException<Exception>(() => controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с нулевым весом измерительного критерия
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_ZeroWeightMeasuringCriterion_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0)
+            {
+                IsMeasuring = true
+            };
+            Variant variant = new Variant("Variant1");
+
+            variant.AddCriterionValue(criterion, 100d);
+
+            controller.AddCriterion(criterion);
+            controller.Variants.Add(variant);
+
+            Assert.ThrowsException<Exception>(() => controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения при варианте без измерительного критерия
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_VariantWithoutMeasuringCriterion_ThrowsException()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            Variant variant = new Variant("Variant1");
+
+            controller.AddCriterion(criterion);
+            controller.Variants.Add(variant);
+
+            Assert.ThrowsException<Exception>(() => controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с весом больше одного из измерительных критериев в ранжирующей последовательности
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_RankOrderWeightMeasuringCriterion_HasNormalizedWeight()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 1)
+            {
+                IsMeasuring = true
+            };
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 2)
+            {
+                IsMeasuring = true
+            };
+            Variant variant = new Variant("Variant1");
+
+            variant.AddCriterionValue(criterion1, 100d);
+            variant.AddCriterionValue(criterion2, 100d);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+            controller.Variants.Add(variant);
+
+            Assert.IsFalse(controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false)
+                .criteria
+                .Any(x => x.NormalizedWeight > 1));
+        }
+
+        /// <summary>
+        /// Тестирует получение решения с весом повторяющимся в измерительных критериях в ранжирующей последовательности
+        /// </summary>
+        [TestMethod]
+        public void GetOptimalVariantsByMethod_SameWeightMeasuringCriterion_HasSameNormalizedWeight()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 5)
+            {
+                IsMeasuring = true
+            };
+            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 5)
+            {
+                IsMeasuring = true
+            };
+            Variant variant = new Variant("Variant1");
+
+            variant.AddCriterionValue(criterion1, 100d);
+            variant.AddCriterionValue(criterion2, 50d);
+
+            controller.AddCriterion(criterion1);
+            controller.AddCriterion(criterion2);
+            controller.Variants.Add(variant);
+
+            var optimalVariants = controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false);
+
+            Assert.IsTrue(optimalVariants.criteria[0].NormalizedWeight == optimalVariants.criteria[1].NormalizedWeight);
+        }
+
+        /// <summary>
+        /// Тестирует получение списка вариантов и критериев при отсутствии последнего успешного решения
+        /// </summary>
+        [TestMethod]
+        public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsEmptyLists()
+        {
+            DecisionController controller = new DecisionController();
+
+            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
+
+            Assert.AreEqual(0, optimalVariants.criteria.Count);
+            Assert.AreEqual(0, optimalVariants.variants.Count);
+        }
+
+        /// <summary>
+        /// Тестирует получение списка вариантов и критериев при неуспешном последнем успешном решении
+        /// </summary>
+        [TestMethod]
+        public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsEmptyLists1()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            Variant variant = new Variant("Variant1");
+
+            variant.AddCriterionValue(criterion, 100d);
+
+            controller.AddCriterion(criterion);
+            controller.Variants.Add(variant);
+
+            try
+            {
+                controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false);
+                Assert.Fail();
+            }
+            catch { }
+
+            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
+
+            Assert.AreEqual(0, optimalVariants.criteria.Count);
+            Assert.AreEqual(0, optimalVariants.variants.Count);
+        }
+
+        /// <summary>
+        /// Тестирует получение списка вариантов и критериев при успешном последнем успешном решении
+        /// </summary>
+        [TestMethod]
+        public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsNotEmptyLists()
+        {
+            DecisionController controller = new DecisionController();
+            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 5)
+            {
+                IsMeasuring = true
+            };
+            Variant variant = new Variant("Variant1");
+
+            variant.AddCriterionValue(criterion, 100d);
+
+            controller.AddCriterion(criterion);
+            controller.Variants.Add(variant);
+
+            try
+            {
+                controller.GetSortedOptimalVariantsByMethod(EnumMethod.WeightedSum, false);
+                Assert.Fail();
+            }
+            catch { }
+
+            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
+
+            Assert.AreEqual(1, optimalVariants.criteria.Count);
+            Assert.AreEqual(1, optimalVariants.variants.Count);
+        }
+    }
+}
