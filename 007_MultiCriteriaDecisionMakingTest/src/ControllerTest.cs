@@ -17,7 +17,7 @@ namespace MultiCriteriaDecisionMakingTest
         {
             DecisionController controller = new DecisionController();
 
-            QualitativeCriterion criterion = new QualitativeCriterion("Criterion", 0, EnumCriterionGoal.Maximize);
+            QualitativeCriterion criterion = new QualitativeCriterion("Criterion", 0, EnumCriterionGoal.Max);
 
             controller.AddCriterion(criterion);
 
@@ -30,11 +30,11 @@ namespace MultiCriteriaDecisionMakingTest
         /// Тестирует добавление ранжирующего критерия при уже существующем критерии
         /// </summary>
         [TestMethod]
-        public void AddCriterion_InsertExistingRankingCriterion_ThrowsException()
+        public void AddCriterion_InsertExistingQuantitativeCriterion_ThrowsException()
         {
             DecisionController controller = new DecisionController();
 
-            RankingCriterion criterion = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion);
 
@@ -51,11 +51,11 @@ namespace MultiCriteriaDecisionMakingTest
         {
             DecisionController controller = new DecisionController();
 
-            RankingCriterion criterion1 = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion1);
 
-            Action act = () => controller.AddCriterion(new QualitativeCriterion("Criterion", 0, EnumCriterionGoal.Maximize));
+            Action act = () => controller.AddCriterion(new QualitativeCriterion("Criterion", 0, EnumCriterionGoal.Max));
 
             Assert.ThrowsException<ArgumentException>(act);
         }
@@ -68,7 +68,7 @@ namespace MultiCriteriaDecisionMakingTest
         {
             DecisionController controller = new DecisionController();
 
-            RankingCriterion criterion = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion);
 
@@ -82,8 +82,8 @@ namespace MultiCriteriaDecisionMakingTest
         public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByName()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion1);
             controller.AddCriterion(criterion2);
@@ -99,8 +99,8 @@ namespace MultiCriteriaDecisionMakingTest
         public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion1);
             controller.AddCriterion(criterion2);
@@ -116,8 +116,8 @@ namespace MultiCriteriaDecisionMakingTest
         public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex_ThrowsException()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion1);
             controller.AddCriterion(criterion2);
@@ -132,8 +132,8 @@ namespace MultiCriteriaDecisionMakingTest
         public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex_ThrowsException2()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion1);
             controller.AddCriterion(criterion2);
@@ -148,7 +148,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetCriterion_GetNonExistentCriteria_ThrowsException()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion = new RankingCriterion("Criterion", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion);
 
@@ -162,8 +162,8 @@ namespace MultiCriteriaDecisionMakingTest
         public void ClearCriteria_ClearCriteria_ReturnsZeroCriteria()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 0);
 
             controller.AddCriterion(criterion1);
             controller.AddCriterion(criterion2);
@@ -214,7 +214,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetOptimalVariantsByMethod_NoMeasuringCriteria_ThrowsException()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0)
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0)
             {
                 IsMeasuring = false
             };
@@ -235,7 +235,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetOptimalVariantsByMethod_NoVariants_ThrowsException()
         {
             DecisionController controller = new DecisionController();
-            controller.AddCriterion(new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0)
+            controller.AddCriterion(new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0)
             {
                 IsMeasuring = true
             });
@@ -250,7 +250,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetOptimalVariantsByMethod_ZeroWeightMeasuringCriterion_ThrowsException()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0)
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0)
             {
                 IsMeasuring = true
             };
@@ -271,7 +271,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetOptimalVariantsByMethod_VariantWithoutMeasuringCriterion_ThrowsException()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
             Variant variant = new Variant("Variant1");
 
             controller.AddCriterion(criterion);
@@ -287,11 +287,11 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetOptimalVariantsByMethod_RankOrderWeightMeasuringCriterion_HasNormalizedWeight()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 1)
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 1)
             {
                 IsMeasuring = true
             };
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 2)
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 2)
             {
                 IsMeasuring = true
             };
@@ -305,7 +305,7 @@ namespace MultiCriteriaDecisionMakingTest
             controller.Variants.Add(variant);
 
             Assert.IsFalse(controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false)
-                .criteria
+                .criterion
                 .Any(x => x.NormalizedWeight > 1));
         }
 
@@ -316,11 +316,11 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetOptimalVariantsByMethod_SameWeightMeasuringCriterion_HasSameNormalizedWeight()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion1 = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 5)
+            QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 5)
             {
                 IsMeasuring = true
             };
-            RankingCriterion criterion2 = new RankingCriterion("Criterion2", EnumCriterionGoal.Maximize, 5)
+            QuantitativeCriterion criterion2 = new QuantitativeCriterion("Criterion2", EnumCriterionGoal.Max, 5)
             {
                 IsMeasuring = true
             };
@@ -335,7 +335,7 @@ namespace MultiCriteriaDecisionMakingTest
 
             var optimalVariants = controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false);
 
-            Assert.IsTrue(optimalVariants.criteria[0].NormalizedWeight == optimalVariants.criteria[1].NormalizedWeight);
+            Assert.IsTrue(optimalVariants.criterion[0].NormalizedWeight == optimalVariants.criterion[1].NormalizedWeight);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace MultiCriteriaDecisionMakingTest
 
             var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
 
-            Assert.AreEqual(0, optimalVariants.criteria.Count);
+            Assert.AreEqual(0, optimalVariants.criterion.Count);
             Assert.AreEqual(0, optimalVariants.variants.Count);
         }
 
@@ -359,7 +359,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsEmptyLists1()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 0);
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
             Variant variant = new Variant("Variant1");
 
             variant.AddCriterionValue(criterion, 100d);
@@ -376,7 +376,7 @@ namespace MultiCriteriaDecisionMakingTest
 
             var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
 
-            Assert.AreEqual(0, optimalVariants.criteria.Count);
+            Assert.AreEqual(0, optimalVariants.criterion.Count);
             Assert.AreEqual(0, optimalVariants.variants.Count);
         }
 
@@ -387,7 +387,7 @@ namespace MultiCriteriaDecisionMakingTest
         public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsNotEmptyLists()
         {
             DecisionController controller = new DecisionController();
-            RankingCriterion criterion = new RankingCriterion("Criterion1", EnumCriterionGoal.Maximize, 5)
+            QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 5)
             {
                 IsMeasuring = true
             };
@@ -400,14 +400,14 @@ namespace MultiCriteriaDecisionMakingTest
 
             try
             {
-                controller.GetSortedOptimalVariantsByMethod(EnumMethod.WeightedSum, false);
+                controller.GetSortedOptimalVariantsByMethod(EnumMethod.WSA, false);
                 Assert.Fail();
             }
             catch { }
 
             var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
 
-            Assert.AreEqual(1, optimalVariants.criteria.Count);
+            Assert.AreEqual(1, optimalVariants.criterion.Count);
             Assert.AreEqual(1, optimalVariants.variants.Count);
         }
     }

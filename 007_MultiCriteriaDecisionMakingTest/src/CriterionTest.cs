@@ -13,7 +13,7 @@ namespace MultiCriteriaDecisionMakingTest
             // Arrange
             string name = "name";
             string description = "description";
-            Criterion criterion = new RankingCriterion(name, EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion(name, EnumCriterionGoal.Min);
             criterion.Description = description;
 
             // Act
@@ -28,7 +28,7 @@ namespace MultiCriteriaDecisionMakingTest
         {
             // Arrange
             string name = "name";
-            Criterion criterion = new RankingCriterion(name, EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion(name, EnumCriterionGoal.Min);
 
             // Act
             string fullName = criterion.FullName;
@@ -44,7 +44,7 @@ namespace MultiCriteriaDecisionMakingTest
             // Arrange
             string name = "name";
             string description = string.Empty;
-            Criterion criterion = new RankingCriterion(name, EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion(name, EnumCriterionGoal.Min);
 
             // Act
             string fullName = criterion.FullName;
@@ -60,7 +60,7 @@ namespace MultiCriteriaDecisionMakingTest
         {
             // Arrange
             double expectedWeight = 1;
-            Criterion criterion = new RankingCriterion("name", EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion("name", EnumCriterionGoal.Min);
             criterion.RawWeight = expectedWeight;
             criterion.IsMeasuring = true;
 
@@ -76,7 +76,7 @@ namespace MultiCriteriaDecisionMakingTest
         {
             // Arrange
             double expectedWeight = 1;
-            Criterion criterion = new RankingCriterion("name", EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion("name", EnumCriterionGoal.Min);
             criterion.Weight = expectedWeight;
             criterion.IsMeasuring = true;
 
@@ -92,7 +92,7 @@ namespace MultiCriteriaDecisionMakingTest
         {
             // Arrange
             double expectedWeight = 1;
-            Criterion criterion = new RankingCriterion("name", EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion("name", EnumCriterionGoal.Min);
             criterion.Weight = expectedWeight;
 
             // Act
@@ -104,10 +104,10 @@ namespace MultiCriteriaDecisionMakingTest
         #endregion
 
         [TestMethod]
-        public void CriterionValuePair_AddRankingCriterion_ReturnsValue()
+        public void CriterionValuePair_AddQuantitativeCriterion_ReturnsValue()
         {
             // Arrange
-            Criterion criterion = new RankingCriterion("name", EnumCriterionGoal.MinimizingCriterion);
+            Criterion criterion = new QuantitativeCriterion("name", EnumCriterionGoal.Min);
             CriterionValue criterionValue = new CriterionValue(criterion, 5);
 
             // Act

@@ -114,7 +114,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = null;
 
             //Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.MaximizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.Max);
 
             //Assert
             Assert.AreEqual(2d, maximum);
@@ -129,7 +129,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = 3;
 
             //Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref maximum, ref minimum, item, EnumCriterionGoal.MinimizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref maximum, ref minimum, item, EnumCriterionGoal.Min);
 
             //Assert
             Assert.AreEqual(3d, maximum);
@@ -144,7 +144,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = 1;
 
             // Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.MaximizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.Max);
 
             // Assert
             Assert.AreEqual(2d, maximum);
@@ -161,7 +161,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = 100;
 
             //Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref maximum, ref minimum, item, EnumCriterionGoal.MinimizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref maximum, ref minimum, item, EnumCriterionGoal.Min);
 
             //Assert
             Assert.AreEqual(2d, minimum);
@@ -176,7 +176,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = 100;
 
             //Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.MaximizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.Max);
 
             //Assert
             Assert.AreEqual(2d, minimum);
@@ -191,7 +191,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = 100;
 
             //Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref maximum, ref minimum, item, EnumCriterionGoal.MinimizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref maximum, ref minimum, item, EnumCriterionGoal.Min);
 
             //Assert
             Assert.AreEqual(1d, minimum);
@@ -207,7 +207,7 @@ namespace MultiCriteriaDecisionMakingTest
             double? maximum = null;
 
             //Act
-            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.MaximizingCriterion);
+            MethodHelper.SaveWorstAndBestValueOfCriterion(ref minimum, ref maximum, item, EnumCriterionGoal.Max);
 
             //Assert
             Assert.AreEqual(2d, minimum);
@@ -223,11 +223,11 @@ namespace MultiCriteriaDecisionMakingTest
             // Arrange
             List<Criterion> criteria = new()
             {
-                new RankingCriterion("Criterion1", EnumCriterionGoal.MaximizingCriterion) { Weight = 1, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max) { Weight = 1, IsMeasuring = true },
                 new QualitativeCriterion("Criterion2") { Weight = 2, IsMeasuring = true },
-                new RankingCriterion("Criterion3", EnumCriterionGoal.MaximizingCriterion) { Weight = 3, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion3", EnumCriterionGoal.Max) { Weight = 3, IsMeasuring = true },
                 new QualitativeCriterion("Criterion4") { Weight = 4, IsMeasuring = true },
-                new RankingCriterion("Criterion5", EnumCriterionGoal.MaximizingCriterion) { Weight = 5, IsMeasuring = true }
+                new QuantitativeCriterion("Criterion5", EnumCriterionGoal.Max) { Weight = 5, IsMeasuring = true }
             };
 
             // Act
@@ -244,11 +244,11 @@ namespace MultiCriteriaDecisionMakingTest
             // Arrange
             List<Criterion> criteria = new()
             {
-                new RankingCriterion("Criterion1", EnumCriterionGoal.MaximizingCriterion) { Weight = 1, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max) { Weight = 1, IsMeasuring = true },
                 new QualitativeCriterion("Criterion2") { Weight = 2, IsMeasuring = true },
-                new RankingCriterion("Criterion3", EnumCriterionGoal.MaximizingCriterion) { Weight = 3, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion3", EnumCriterionGoal.Max) { Weight = 3, IsMeasuring = true },
                 new QualitativeCriterion("Criterion4") { Weight = 3, IsMeasuring = true },
-                new RankingCriterion("Criterion5", EnumCriterionGoal.MaximizingCriterion) { Weight = 4, IsMeasuring = true }
+                new QuantitativeCriterion("Criterion5", EnumCriterionGoal.Max) { Weight = 4, IsMeasuring = true }
             };
 
             // Act
@@ -267,11 +267,11 @@ namespace MultiCriteriaDecisionMakingTest
             // Arrange
             List<Criterion> criteria = new()
             {
-                new RankingCriterion("Criterion1", EnumCriterionGoal.MaximizingCriterion) { Weight = 1, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max) { Weight = 1, IsMeasuring = true },
                 new QualitativeCriterion("Criterion2") { Weight = 2, IsMeasuring = true },
-                new RankingCriterion("Criterion3", EnumCriterionGoal.MaximizingCriterion) { Weight = 3, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion3", EnumCriterionGoal.Max) { Weight = 3, IsMeasuring = true },
                 new QualitativeCriterion("Criterion4") { Weight = 4, IsMeasuring = true },
-                new RankingCriterion("Criterion5", EnumCriterionGoal.MaximizingCriterion) { Weight = 5, IsMeasuring = true }
+                new QuantitativeCriterion("Criterion5", EnumCriterionGoal.Max) { Weight = 5, IsMeasuring = true }
             };
 
             // Act
@@ -287,11 +287,11 @@ namespace MultiCriteriaDecisionMakingTest
         {
             List<Criterion> criteria = new()
             {
-                new RankingCriterion("Criterion1", EnumCriterionGoal.MaximizingCriterion) { Weight = 1, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max) { Weight = 1, IsMeasuring = true },
                 new QualitativeCriterion("Criterion2") { Weight = 2, IsMeasuring = true },
-                new RankingCriterion("Criterion3", EnumCriterionGoal.MaximizingCriterion) { Weight = 3, IsMeasuring = true },
+                new QuantitativeCriterion("Criterion3", EnumCriterionGoal.Max) { Weight = 3, IsMeasuring = true },
                 new QualitativeCriterion("Criterion4") { Weight = 3, IsMeasuring = true },
-                new RankingCriterion("Criterion5", EnumCriterionGoal.MaximizingCriterion) { Weight = 4, IsMeasuring = true }
+                new QuantitativeCriterion("Criterion5", EnumCriterionGoal.Max) { Weight = 4, IsMeasuring = true }
             };
 
             // Act

@@ -7,11 +7,11 @@ namespace MultiCriteriaDecisionMaking.Enums
             switch (value)
             {
                 case EnumMethod.WSA:
-                case EnumMethod.TOPSIS:
-                case EnumMethod.TODIM:
+                case EnumMethod.Topsis:
+                case EnumMethod.Oreste:
+                case EnumMethod.ElectreI:
                     return EnumMethodCategory.Cardinal;
-                case EnumMethod.PIPRECIA:
-                case EnumMethod.ELECTRE:
+                case EnumMethod.Lexicographic:
                     return EnumMethodCategory.Ordinal;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(value), value, null);

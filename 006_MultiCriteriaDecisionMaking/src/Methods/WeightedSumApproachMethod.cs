@@ -48,8 +48,8 @@ namespace MultiCriteriaDecisionMaking.Methods
                 {
                     criteriaMatrix[i, j] = MethodHelper.SetNormalizeValue(
                         value: criteriaMatrix[i, j].Value,
-                        min: criteriaMatrix[worstIndex, j].Value,
-                        max: criteriaMatrix[bestsIndex, j].Value
+                        worstValue: criteriaMatrix[worstIndex, j].Value,
+                        bestValue: criteriaMatrix[bestsIndex, j].Value
                     );
 
                     // Nastaví normalizovanou hodnotu i pro kritérium

@@ -64,7 +64,7 @@ public static class CriteriaWeightsSerialization
 
 				if (!string.IsNullOrWhiteSpace(isQualitative) && criterion is QualitativeCriterion qualitative)
 				{
-					var categoriesDeserialize = isQualitative.Split(CATEGORIES_DELIMITER);
+					var categoriesDeserialize = isQualitative.Split(CATEGORIES_DELIMITER.ToCharArray());
 
 					foreach (var categoryDeserialize in categoriesDeserialize)
 					{

@@ -4,7 +4,6 @@ using MultiCriteriaDecisionMaking.Variants;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
 using OfficeOpenXml.Drawing.Chart;
-using OfficeOpenXml.Drawing.Chart.Style;
 using OfficeOpenXml.Style;
 using System.Diagnostics;
 using System.Drawing;
@@ -20,7 +19,6 @@ public static class ExcelSerialization
 	public static void SerializeLastEvaluatedOptimalVariantsToExcel(this DecisionController controller)
 	{
 		var (variants, criteria) = controller.GetResultOfLastSuccessfulEvaluatedMethod(out var wasAutoComputeWeight);
-		ExcelPackage.LicenseContext = LicenseContext.Commercial;
 		using var package = new ExcelPackage();
 		CreateLoadDataWorkbook(controller, package, wasAutoComputeWeight);
 
@@ -187,9 +185,9 @@ public static class ExcelSerialization
 		ExcelChart chart;
 
 		if (countOfCriteria >= 3)
-			chart = worksheet.Drawings.AddRadarChart("RadarChartResult", eRadarChartType.RadarFilled);
+			chart = worksheet.Drawings.AddChart("RadarChartResult", eChartType.RadarFilled);
 		else
-			chart = worksheet.Drawings.AddBarChart("BarChartResult", eBarChartType.BarClustered);
+			chart = worksheet.Drawings.AddChart("BarChartResult", eChartType.BarClustered);
 
 		chart.Legend.Remove();
 		for (var i = 0; i < countOfVariants && i < 3; i++)
@@ -199,7 +197,7 @@ public static class ExcelSerialization
 			var serie = chart.Series.Add(worksheet.Cells[rowIndex, 2, rowIndex, columnCriterion], worksheet.Cells[3, 2, 3, columnCriterion]);
 			serie.HeaderAddress = worksheet.Cells[rowIndex, 1];
 		}
-		chart.StyleManager.SetChartStyle(ePresetChartStyleMultiSeries.RadarChartStyle4);
+		chart.Style = eChartStyle.Style4;
 
 		chart.SetPosition(countOfVariants + 5, 0, 1, 0);
 		chart.To.Column = 10;

@@ -46,7 +46,7 @@ public class Variant
 
 	public CriterionValue GetCriterionValueOrDefault(string name)
 	{
-		return criteriaValues.GetValueOrDefault(name);
+		return criteriaValues.TryGetValue(name, out var criterionValue) ? criterionValue : null;
 	}
 
 	public IEnumerable<CriterionValue> GetCriterionValues() => criteriaValues.Values;

@@ -16,14 +16,9 @@ namespace MultiCriteriaDecisionMaking.Controller
 
         public void AddCriterion(Criterion criterion)
         {
-            if (Variants.Count == 0)
-            {
-                throw new Exception($"Please first add variants, then add criterion ({criterion.Name})");
-            }
-
             if (_listOfCriteriaMapper.ContainsKey(criterion.Name))
             {
-                return;
+                throw new ArgumentException($"Kritérium s tímto názvem již existuje. ({criterion.Name})");
             }
 
             _listOfCriteriaMapper.Add(criterion.Name, criterion);
@@ -34,9 +29,13 @@ namespace MultiCriteriaDecisionMaking.Controller
             }
         }
 
-        public Criterion GetCriterion(string name) => _listOfCriteriaMapper[name];
+        public Criterion GetCriterion(string name) => _listOfCriteriaMapper.TryGetValue(name, out var criterion)
+            ? criterion
+            : throw new ArgumentException($"Kritérium s tímto názvem neexistuje. ({name})");
 
-        public Criterion GetCriterionByIndex(int index) => _listOfCriteriaMapper.ElementAt(index).Value;
+        public Criterion GetCriterionByIndex(int index) => index >= 0 && index < _listOfCriteriaMapper.Count
+            ? _listOfCriteriaMapper.ElementAt(index).Value
+            : throw new ArgumentException("Index je mimo rozsah.");
 
         public void ClearCriteria()
         {
@@ -48,38 +47,42 @@ namespace MultiCriteriaDecisionMaking.Controller
         /// Result is property EvaluatedWeight on Variant.
         /// </summary>
         /// <param name="method">Using method for evaluate </param>
-        /// <param name="autoComputeWeight">Automate compute weight, if not criteria doesn't have weight. In the opposite, throw error</param>
+        /// <param name="autoComputeWeight">Equal weights for all measuring criteria. In the opposite, criteria with a weight are used</param>
         /// <returns>Sorted variants and list of criterion in descending order</returns>
         public (List<Variant> variants, List<Criterion> criterion) GetSortedOptimalVariantsByMethod(EnumMethod? method, bool autoComputeWeight = false)
         {
+            var usingMethod = method ?? _lastUsingMethod ?? throw new ArgumentException("Není zvolena metoda.");
+
             var criterion = _listOfCriteriaMapper
-                .Where(c => c.Value.Weight > 0)
+                .Where(c => autoComputeWeight ? c.Value.IsMeasuring : c.Value.Weight > 0)
                 .Select(c => c.Value)
                 .ToList();
 
-            if (autoComputeWeight)
+            if (criterion.Count == 0)
             {
-                var sumOfWeights = criterion.Sum(c => c.Weight);
-                for (int i = 0; i < criterion.Count; i++)
-                {
-                    criterion[i].Weight = criterion[i].Weight / sumOfWeights;
-                }
+                throw new Exception("Není vybráno žádné kritérium s váhou. Vyhodnocení nelze provést!");
             }
-            else if (criterion.Count != _listOfCriteriaMapper.Count || Math.Abs(criterion.Sum(c => c.Weight) - 1) > MethodHelper.DOUBLE_DIFFERENCE_LIMIT)
+
+            var sumOfWeights = criterion.Sum(c => c.Weight);
+            for (int i = 0; i < criterion.Count; i++)
             {
-                throw new Exception("There is not weight for all criteria. Cannot complete evaluation!");
+                criterion[i].NormalizedWeight = autoComputeWeight ? 1.0 / criterion.Count : criterion[i].Weight / sumOfWeights;
             }
 
             var listOfFilteredVariants = Variants
-                .Where(v => v.GetCriterionValues().Where(p => p.Value != null).Count() == _listOfCriteriaMapper.Count)
+                .Where(v => criterion.All(c => v.GetCriterionValueOrDefault(c.Name)?.Value != null))
                 .ToList();
+
+            if (listOfFilteredVariants.Count == 0)
+            {
+                throw new Exception("Žádná varianta nemá hodnoty všech vybraných kritérií. Vyhodnocení nelze provést!");
+            }
 
             foreach (var variant in listOfFilteredVariants)
             {
                 variant.EvaluatedWeight = null;
             }
 
-            var usingMethod = method ?? _lastUsingMethod;
             if (usingMethod == EnumMethod.ElectreI)
             {
                 ElectreIMethod.EvaluateAndSortVariants(listOfFilteredVariants, criterion);
@@ -109,6 +112,12 @@ namespace MultiCriteriaDecisionMaking.Controller
 
         public (List<Variant> variants, List<Criterion> criterion) GetResultOfLastSuccessfulEvaluatedMethod(out bool autoComputeWeight)
         {
+            if (_lastUsingMethod == null)
+            {
+                autoComputeWeight = false;
+                return (new List<Variant>(), new List<Criterion>());
+            }
+
             var result = GetSortedOptimalVariantsByMethod(_lastUsingMethod, _lastWeightAutoComputeWeight);
             autoComputeWeight = _lastWeightAutoComputeWeight;
             return result;
