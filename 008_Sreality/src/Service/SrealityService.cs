@@ -23,6 +23,11 @@ namespace Sreality.Service
 
         private static readonly Dictionary<long, string> detailSreality = new();
 
+        /// <summary>
+        /// Adresa Sreality API (schéma a host). Proměnná prostředí SREALITY_API_URL ji přesměruje, např. na http://127.0.0.1:5080.
+        /// </summary>
+        private static string ApiAddress => Environment.GetEnvironmentVariable("SREALITY_API_URL") ?? "https://www.sreality.cz";
+
        public static async Task LoadListOfFlatsForSaleFromSrealityAsync(DecisionController controller, FlatParameter parameters)
         {
             if (parameters.MaxPrice is not null && parameters.MinPrice is not null && parameters.MaxPrice < parameters.MinPrice)
@@ -33,7 +38,7 @@ namespace Sreality.Service
             controller.Variants.Clear();
 
             string price = $"czk_price_summary_order2={parameters.MinPrice ?? 0}%7C{parameters.MaxPrice ?? 10000000000}";
-            string url = $"https://www.sreality.cz/api/cs/v2/estates?category_main_cb=1&category_sub_cb={parameters.Categories}&category_type_cb=1&{price}&locality_district_id={parameters.District}&locality_region_id={parameters.Region}&per_page=20";
+            string url = $"{ApiAddress}/api/cs/v2/estates?category_main_cb=1&category_sub_cb={parameters.Categories}&category_type_cb=1&{price}&locality_district_id={parameters.District}&locality_region_id={parameters.Region}&per_page=20";
 
             string result = SrealityApiRequest(url);
 
@@ -47,7 +52,7 @@ namespace Sreality.Service
                     if (!hashIds.Add(estate.Hash_id)) { return ; }
                 }
 
-                string detailUrl = $"https://www.sreality.cz/api/cs/v2/estates/{estate.Hash_id}";
+                string detailUrl = $"{ApiAddress}/api/cs/v2/estates/{estate.Hash_id}";
 
                 string detailResult = SrealityApiRequest(detailUrl);
                 SrealityDetailRealEstateJsonDto? detail = JsonSerializer.Deserialize<SrealityDetailRealEstateJsonDto>(detailResult, jsonSerializerOptions);

@@ -30,7 +30,7 @@ public class FlatParameter
     /// Json payload provided in urls uses | char for link multiple categories.
     /// This is helper property returns string. 
     /// </summary>
-    public string Categories => string.Join('|', CategoriesList);
+    public string Categories => string.Join("|", CategoriesList);
 }
 
 public class Item
