@@ -449,7 +449,6 @@ namespace LorbeBex
             this.textBoxMaxPrice.Location = new System.Drawing.Point(470, 483);
             this.textBoxMaxPrice.MaxLength = 13;
             this.textBoxMaxPrice.Name = "textBoxMaxPrice";
-            this.textBoxMaxPrice.PlaceholderText = "Max";
             this.textBoxMaxPrice.Size = new System.Drawing.Size(139, 31);
             this.textBoxMaxPrice.TabIndex = 5;
             this.textBoxMaxPrice.TextChanged += new System.EventHandler(this.TextBoxPrice_TextChanged);
@@ -462,7 +461,6 @@ namespace LorbeBex
             this.textBoxMinPrice.Location = new System.Drawing.Point(325, 483);
             this.textBoxMinPrice.MaxLength = 13;
             this.textBoxMinPrice.Name = "textBoxMinPrice";
-            this.textBoxMinPrice.PlaceholderText = "Min";
             this.textBoxMinPrice.Size = new System.Drawing.Size(139, 31);
             this.textBoxMinPrice.TabIndex = 4;
             this.textBoxMinPrice.TextChanged += new System.EventHandler(this.TextBoxPrice_TextChanged);

@@ -139,8 +139,8 @@ namespace LorbeBex
             toolTip.SetToolTip(numericUpDownCriterionCategory, CATEGORY_TOOL_TIP);
 
             // Nastavení odpovídajícího enuma jako dostupnou možnost výberu v combo boxu
-            comboBoxCriterionType.Items.Add(EnumCriterionGoal.drtsci);
-            comboBoxCriterionType.Items.Add(EnumCriterionGoal.naklonost);
+            comboBoxCriterionType.Items.Add(EnumCriterionGoal.Max);
+            comboBoxCriterionType.Items.Add(EnumCriterionGoal.Min);
 
             comboBoxCriterionType.SelectedIndex = 0;
             // Starting values. The category spinner's designer range is 1 to 5.

@@ -21,8 +21,6 @@ using MultiCriteriaDecisionMaking.Enums;
 using MultiCriteriaDecisionMaking.Controller;
 using System.Collections.ObjectModel;
 using System.Reflection;
-using System.Windows.Documents;
-using System.Windows.Threading;
 using static System.Net.Mime.MediaTypeNames;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -120,7 +118,7 @@ namespace LorbeBex
             // must exist or the ! dereference throws.
             comboBoxMethod.DataSource = Enum.GetValues(typeof(EnumMethod))
                 .Cast<EnumMethod>()
-                .Where(value => value.GetMethodCategory() != EnumMethodCategory.BasedComputedWeight || checkBoxAutoComputeWeight.Checked != true || checkBoxAutoComputeWeight.Checked != true)
+                .Where(value => value.GetMethodCategory() != EnumMethodCategory.Ordinal || checkBoxAutoComputeWeight.Checked != true || checkBoxAutoComputeWeight.Checked != true)
                 .Select(value => new MethodValueDescription
                 {
                     Description = (value.GetType().GetField(value.ToString())!.GetCustomAttribute(typeof(DescriptionAttribute)) as DescriptionAttribute)!.Description,
@@ -161,7 +159,7 @@ namespace LorbeBex
             // Keeps the user on the result tab until Evaluate unlocks it.
             lockedPage = 2;
             SetDataLoadingState(true);
-            var dispUI = Dispatcher.CurrentDispatcher;
+            var dispUI = this;
             labelStResult.Text = RESULT_IS_EVALUATING;
             linkLabelStResult.Links.Clear();
             labelNdResult.Text = RESULT_IS_EVALUATING;
@@ -184,7 +182,7 @@ namespace LorbeBex
         }
 
         // Jádro aloritmu
-        private void Evaluate(Dispatcher dispUI, EnumMethod? method, bool autoComputeWeight = false)
+        private void Evaluate(Control dispUI, EnumMethod? method, bool autoComputeWeight = false)
         {
             List<Variant>? result = null;
             List<Criterion>? criteria = null;

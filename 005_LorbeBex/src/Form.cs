@@ -27,7 +27,6 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Windows.Threading;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace LorbeBex
@@ -105,8 +104,9 @@ namespace LorbeBex
             lockedPage = 0;
 
             // Splits the tab strip evenly for the fixed tab size mode. With width 935 and 3 tabs:
-            // 935 / 3 - 1 = 311 - 1 = 310 pixels per tab.
-            mainTabControl.ItemSize = new Size(mainTabControl.Width / mainTabControl.TabCount-1, 0);
+            // 935 / 3 - 1 = 311 - 1 = 310 pixels per tab. The height is one line of the tab font with
+            // padding; a height of 0 would leave the tabs invisible under Mono.
+            mainTabControl.ItemSize = new Size(mainTabControl.Width / mainTabControl.TabCount-1, mainTabControl.Font.Height + 8);
 
             GeoMap_Load();
 
@@ -357,7 +357,7 @@ namespace LorbeBex
             groupBoxFlatCategory.Focus();
 
             // Captured on the UI thread so the worker can send UI updates back through it.
-            var dispUI = Dispatcher.CurrentDispatcher;
+            var dispUI = this;
 
             lockedPage = 0; // zamkne na prvním tabu
             SetDataLoadingState(true);
