@@ -43,8 +43,8 @@ namespace LorbeBex
             try
             {
                 // The relative path resolves against the current working directory.
-                // UseShellExecute lets the system pick the PDF viewer.
-                Process.Start(new ProcessStartInfo(@".\Manual.pdf") { UseShellExecute = true });
+                // ShellExecute lets the system pick the PDF viewer.
+                Process.Start(ShellExecute.StartInfo(@".\Manual.pdf"));
             }
             catch
             {

@@ -72,14 +72,14 @@ namespace LorbeBex
             // Nastavení defaultních hodnot pro labely
             labelStResult.Text = "---";
             linkLabelStResult.Text = string.Empty;
-            // Only link data starting with "http" is opened. UseShellExecute hands it to the
+            // Only link data starting with "http" is opened. ShellExecute hands it to the
             // system's default handler; the three labels share this rule.
             string startOfLink = "http";
             linkLabelStResult.LinkClicked += (sender, e) =>
             {
                 string? link = e.Link.LinkData as string;
                 if (!string.IsNullOrWhiteSpace(link) && link.StartsWith(startOfLink))
-                    Process.Start(new ProcessStartInfo(link) { UseShellExecute = true });
+                    Process.Start(ShellExecute.StartInfo(link));
             };
 
             labelNdResult.Text = "---";
@@ -88,7 +88,7 @@ namespace LorbeBex
             {
                 string? link = e.Link.LinkData as string;
                 if (!string.IsNullOrWhiteSpace(link) && link.StartsWith(startOfLink))
-                    Process.Start(new ProcessStartInfo(link) { UseShellExecute = true });
+                    Process.Start(ShellExecute.StartInfo(link));
             };
 
             labelRdResult.Text = "---";
@@ -97,7 +97,7 @@ namespace LorbeBex
             {
                 string? link = e.Link.LinkData as string;
                 if (!string.IsNullOrWhiteSpace(link) && link.StartsWith(startOfLink))
-                    Process.Start(new ProcessStartInfo(link) { UseShellExecute = true });
+                    Process.Start(ShellExecute.StartInfo(link));
             };
 
             SetComboBoxMethod();

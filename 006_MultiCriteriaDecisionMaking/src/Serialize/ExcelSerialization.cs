@@ -1,5 +1,6 @@
 using MultiCriteriaDecisionMaking.Controller;
 using MultiCriteriaDecisionMaking.Criteria;
+using MultiCriteriaDecisionMaking.Utils;
 using MultiCriteriaDecisionMaking.Variants;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
@@ -20,6 +21,8 @@ public static class ExcelSerialization
 	{
 		var (variants, criteria) = controller.GetResultOfLastSuccessfulEvaluatedMethod(out var wasAutoComputeWeight);
 		using var package = new ExcelPackage();
+		// EPPlus 4.5 čísluje listy pro .NET Framework od 1, pro .NET od 0; kód níže počítá od 0
+		package.Compatibility.IsWorksheets1Based = false;
 		CreateLoadDataWorkbook(controller, package, wasAutoComputeWeight);
 
 		if (variants.Count != 0)
@@ -231,7 +234,7 @@ public static class ExcelSerialization
 
 			var proc = new Process
 			{
-				StartInfo = new ProcessStartInfo(path) { UseShellExecute = true }
+				StartInfo = ShellExecute.StartInfo(path)
 			};
 			proc.Start();
 		}
