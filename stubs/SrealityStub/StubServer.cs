@@ -78,11 +78,7 @@ public static class StubServer
                 ["locality"] = flat["locality"]!.DeepClone(),
             });
         }
-        return new JsonObject
-        {
-            ["result_size"] = matching.Count(),
-            ["_embedded"] = new JsonObject { ["estates"] = estates },
-        };
+        return new JsonObject { ["_embedded"] = new JsonObject { ["estates"] = estates } };
     }
 
     private static JsonNode? Detail(JsonArray flats, string hashId)
@@ -92,7 +88,6 @@ public static class StubServer
             return null;
         return new JsonObject
         {
-            ["name"] = new JsonObject { ["value"] = flat["name"]!.DeepClone() },
             ["seo"] = flat["seo"]!.DeepClone(),
             ["poi"] = flat["poi"]!.DeepClone(),
             ["items"] = flat["items"]!.DeepClone(),
