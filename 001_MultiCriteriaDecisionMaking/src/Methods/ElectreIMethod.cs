@@ -42,6 +42,11 @@ namespace MultiCriteriaDecisionMaking.Methods
                     }
 
                     normalizationModel[j][i] = val.Value;
+                    if (j == 0)
+                    {
+                        smallestValue[i] = highestValue[i] = val.Value;
+                    }
+
                     if (isMaxType)
                     {
                         smallestValue[i] = Math.Min(smallestValue[i], val.Value);
@@ -75,7 +80,7 @@ namespace MultiCriteriaDecisionMaking.Methods
             var criteriaWeight = new double[criteria.Count];
             for (int i = 0; i < criteria.Count; i++)
             {
-                criteriaWeight[i] = normalizationModel[0][i] * criteria[i].Weight;
+                criteriaWeight[i] = criteria[i].Weight;
             }
 
             var criteriaProof = new HashSet<int>[variants.Count, variants.Count];
@@ -140,7 +145,7 @@ namespace MultiCriteriaDecisionMaking.Methods
                 }
 
                 beingDominatedVariantIndexes.RemoveWhere(p => matrixD[p, i] == 1);
-                variants[i].EvaluatedWeight = variants.Count - 1 - beingDominatedVariantIndexes.Count;
+                variants[i].EvaluatedWeight = beingDominatedVariantIndexes.Count;
             }
 
             variants.Sort((x, y) => y.EvaluatedWeight!.Value.CompareTo(x.EvaluatedWeight!.Value));

@@ -46,12 +46,12 @@ namespace MultiCriteriaDecisionMaking.Methods
 
         public static void SaveWorstAndBestValueOfCriterion(ref double? worstWeight, ref double? bestWeight, double? weight, EnumCriterionGoal criterionType)
         {
-            if ((criterionType == EnumCriterionGoal.Max && weight > bestWeight) || (criterionType == EnumCriterionGoal.Min && weight < bestWeight))
+            if (bestWeight == null || (criterionType == EnumCriterionGoal.Max && weight > bestWeight) || (criterionType == EnumCriterionGoal.Min && weight < bestWeight))
             {
                 bestWeight = weight;
             }
 
-            if ((criterionType == EnumCriterionGoal.Max && weight < worstWeight) || (criterionType == EnumCriterionGoal.Min && weight > worstWeight))
+            if (worstWeight == null || (criterionType == EnumCriterionGoal.Max && weight < worstWeight) || (criterionType == EnumCriterionGoal.Min && weight > worstWeight))
             {
                 worstWeight = weight;
             }

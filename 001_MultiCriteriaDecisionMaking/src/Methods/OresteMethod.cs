@@ -64,8 +64,9 @@ namespace MultiCriteriaDecisionMaking.Methods
             {
                 int numberOfBetterValues = 0;
                 int numberOfIndefferentValues = 0;
-                matrixD.ForEach(d =>
+                for (int j = 0; j < variants.Count; j++)
                 {
+                    var d = matrixD[i, j];
                     if (Math.Abs(d - 0.5) < MethodHelper.DOUBLE_DIFFERENCE_LIMIT)
                     {
                         numberOfIndefferentValues++;
@@ -74,14 +75,14 @@ namespace MultiCriteriaDecisionMaking.Methods
                     {
                         numberOfBetterValues += d > 0.5 ? 1 : 0;
                     }
-                });
+                }
 
                 w[i] = (double)numberOfBetterValues / (numberOfBetterValues + numberOfIndefferentValues);
             }
 
             for (int i = 0; i < variants.Count; i++)
             {
-                orderVariants[i].EvaluatedWeight = w[i];
+                variants[i].EvaluatedWeight = w[i];
             }
 
             variants.Sort((x, y) => y.EvaluatedWeight!.Value.CompareTo(x.EvaluatedWeight!.Value));

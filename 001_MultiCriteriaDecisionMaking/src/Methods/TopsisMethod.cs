@@ -51,8 +51,8 @@ namespace MultiCriteriaDecisionMaking.Methods
             var idealMinSolution = new double[criteria.Count];
             for (int i = 0; i < criteria.Count; i++)
             {
-                double? bestValue = -1d;
-                double? worstValue = -1d;
+                double? bestValue = null;
+                double? worstValue = null;
 
                 for (int j = 0; j < variants.Count; j++)
                 {
@@ -80,7 +80,7 @@ namespace MultiCriteriaDecisionMaking.Methods
                 variants[i].EvaluatedWeight = Math.Round(
                     Math.Min(
                         Math.Max(
-                            sumIdealNegative / Math.Sqrt(sumIdleAugmentSize(sumIdealNegative,sumIdeal))
+                            Math.Sqrt(sumIdealNegative) / sumIdleAugmentSize(Math.Sqrt(sumIdealNegative), Math.Sqrt(sumIdeal))
                             , 0d)
                     , 1d), 4);
 

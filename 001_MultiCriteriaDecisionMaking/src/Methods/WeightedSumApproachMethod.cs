@@ -21,8 +21,8 @@ namespace MultiCriteriaDecisionMaking.Methods
 
             foreach (var criterion in criteria)
             {
-                double? worstValue = 0;
-                double? bestValue = 0;
+                double? worstValue = null;
+                double? bestValue = null;
 
                 foreach (var variant in variants)
                 {

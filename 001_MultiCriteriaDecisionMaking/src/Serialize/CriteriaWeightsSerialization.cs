@@ -33,7 +33,7 @@ namespace MultiCriteriaDecisionMaking.Serialize
                 {
                     if (weightsOfCriteria.TryGetValue(criterionValue.Criterion.Name, out var value))
                     {
-                        criterionValue.Criterion.Weight = value / totalSum;
+                        criterionValue.Criterion.Weight = totalSum == 0 ? value : value / totalSum;
                     }
                 }
             }

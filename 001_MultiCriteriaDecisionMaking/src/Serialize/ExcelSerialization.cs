@@ -33,7 +33,7 @@ namespace MultiCriteriaDecisionMaking.Serialize
                     }
                 }
 
-                var excel = new ExcelPackage(new FileInfo(filePath));
+                using var excel = new ExcelPackage(new FileInfo(filePath));
                 var sheet = excel.Workbook.Worksheets.Add("Variants");
                 var headerRow = new List<string[]>()
                 {
