@@ -372,7 +372,7 @@ namespace MultiCriteriaDecisionMakingTest
                 controller.GetSortedOptimalVariantsByMethod(EnumMethod.Topsis, false);
                 Assert.Fail();
             }
-            catch { }
+            catch (Exception e) when (e is not AssertFailedException) { }
 
             var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
 
@@ -398,12 +398,7 @@ namespace MultiCriteriaDecisionMakingTest
             controller.AddCriterion(criterion);
             controller.Variants.Add(variant);
 
-            try
-            {
-                controller.GetSortedOptimalVariantsByMethod(EnumMethod.WSA, false);
-                Assert.Fail();
-            }
-            catch { }
+            controller.GetSortedOptimalVariantsByMethod(EnumMethod.WSA, false);
 
             var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
 

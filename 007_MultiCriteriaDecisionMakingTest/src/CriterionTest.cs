@@ -45,6 +45,7 @@ namespace MultiCriteriaDecisionMakingTest
             string name = "name";
             string description = string.Empty;
             Criterion criterion = new QuantitativeCriterion(name, EnumCriterionGoal.Min);
+            criterion.Description = description;
 
             // Act
             string fullName = criterion.FullName;
