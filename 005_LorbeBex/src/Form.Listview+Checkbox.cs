@@ -154,7 +154,7 @@ namespace LorbeBex
         // Metoda naplnění a vytvoření listview pro zobrazování kategorií v rozhraní
         private void listViewQualitativeData_Load()
         {
-            listViewCriteria.MultiSelect = false;
+            listViewQualitativeData.MultiSelect = false;
 
             // Same look as the criteria list: details view, two fixed columns.
             listViewQualitativeData.GridLines = true;

@@ -188,11 +188,15 @@ namespace LorbeBex
             List<Criterion>? criteria = null;
             try
             {
-                // Without a method, the labels are restored and the UI unlocked right away.
+                // Without a method, the labels are restored and the UI unlocked right away on the UI
+                // thread.
                 if (!method.HasValue)
                 {
-                    UpdateResultTextAfterLoad();
-                    SetDataLoadingState(false);        
+                    dispUI.Invoke(() =>
+                    {
+                        UpdateResultTextAfterLoad();
+                        SetDataLoadingState(false);
+                    });
                     return;
                 }
                 (result, criteria) = controller.GetSortedOptimalVariantsByMethod(method, autoComputeWeight);

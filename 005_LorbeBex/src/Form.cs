@@ -151,8 +151,8 @@ namespace LorbeBex
             listViewQualitativeData_Load();
             listViewCriteria_Load();
             // Loads saved weights into the controller, then ticks every listed criterion marked as
-            // measuring. Each tick raises ItemChecked, which refreshes the weight column and the
-            // row colour.
+            // measuring on the UI thread. Each tick raises ItemChecked, which refreshes the weight
+            // column and the row colour.
             Thread t = (new Thread(() =>
             {
                 CriteriaWeightsSerialization.LoadWeightsOfCriteria(controller, PATH_TO_WEIGHTS);
@@ -162,13 +162,14 @@ namespace LorbeBex
                     Criterion? criterion = item?.Tag as Criterion;
                     if(criterion != null && item != null  && criterion.IsMeasuring)
                     {
-                        item.Checked = true;
+                        Invoke(() => item.Checked = true);
                     }    
                 }
             }));
-            // The worker runs only when the user accepted the restore.
+            // The worker runs only when the user accepted the restore, once the form is shown and
+            // the constructor no longer uses the controller.
             if(canBeLoad)
-                t.Start();
+                Shown += (_, _) => t.Start();
             
             // Sets up the result tab and fills the method list, which depends on the state of
             // checkBoxAutoComputeWeight.
@@ -604,11 +605,10 @@ namespace LorbeBex
                 File.WriteAllText(PATH_TO_REQUEST, $"{selectedLand},{textBoxMinPrice.Text},{textBoxMaxPrice.Text},{categoryIDString}");
                 CriteriaWeightsSerialization.SerializeWeightsOfCriteria(controller, PATH_TO_WEIGHTS);
             }
-            catch
+            catch (Exception ex)
             {
-                // Any exception from either write is rethrown as a generic one from the closing
-                // handler.
-                throw new Exception("Error při ukládání");
+                // A failure of either write is shown with its cause; the program still closes.
+                ShowError(ex.Message, "Error při ukládání");
             }
         }
     }

@@ -37,9 +37,9 @@ public static class CriteriaWeightsSerialization
 		{
 			File.WriteAllText(path, content.ToString());
 		}
-		catch (Exception)
+		catch (Exception ex)
 		{
-			throw new Exception("Error při ukládání vah kritériím.");
+			throw new Exception("Error při ukládání vah kritériím.", ex);
 		}
 
 	}
