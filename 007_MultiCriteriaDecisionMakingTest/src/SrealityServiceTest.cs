@@ -90,6 +90,26 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         [TestMethod]
+        public async Task LoadListOfFlats_DetailWithoutSeo_ErrorReachesCaller()
+        {
+            string dataPath = Path.GetTempFileName();
+            File.WriteAllText(dataPath, "[{\"hash_id\": 1, \"name\": \"Prodej bytu\", \"price\": 1, \"locality\": \"Praha 2\", \"locality_region_id\": 10, \"locality_district_id\": 5002, \"poi\": [], \"items\": []}]");
+            HttpListener stubWithoutSeo = StubServer.Start(FreePort(), dataPath);
+            FlatParameter parameter = new FlatParameter { Location = "10;5002", CategoriesList = new List<string>() };
+            string address = Environment.GetEnvironmentVariable("SREALITY_API_URL");
+            Environment.SetEnvironmentVariable("SREALITY_API_URL", stubWithoutSeo.Prefixes.First().TrimEnd('/'));
+            try
+            {
+                await Assert.ThrowsExceptionAsync<AggregateException>(() => SrealityService.LoadListOfFlatsForSaleFromSrealityAsync(ControllerWithFlatTypes("2+1"), parameter));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SREALITY_API_URL", address);
+                stubWithoutSeo.Close();
+            }
+        }
+
+        [TestMethod]
         public async Task LoadListOfFlats_ServerUnreachable_AsksToCheckConnection()
         {
             FlatParameter parameter = new FlatParameter { Location = "10;5002", CategoriesList = new List<string> { "5" } };

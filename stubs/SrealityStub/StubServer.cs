@@ -88,7 +88,7 @@ public static class StubServer
             return null;
         return new JsonObject
         {
-            ["seo"] = flat["seo"]!.DeepClone(),
+            ["seo"] = flat["seo"]?.DeepClone(),
             ["poi"] = flat["poi"]!.DeepClone(),
             ["items"] = flat["items"]!.DeepClone(),
         };

@@ -45,7 +45,7 @@ namespace Sreality.Service
             SrealityDataJsonDto? estates = GetFirstObject<SrealityDataJsonDto>(result, "_embedded");
 
             HashSet<long> hashIds = new();
-            Parallel.ForEach(estates.Estates, async (estate) =>
+            Parallel.ForEach(estates.Estates, (estate) =>
             {
                 lock (hashIds)
                 {
@@ -160,7 +160,7 @@ namespace Sreality.Service
             controller.Variants.Clear();
 
             HashSet<long> hashIds = new();
-            Parallel.ForEach(estates.Estates, async (estate) =>
+            Parallel.ForEach(estates.Estates, (estate) =>
             {
                 lock (hashIds)
                 {
