@@ -198,7 +198,7 @@ public class ControllerTest
         
         controller.FindTheBestVariants<Topsis>();
 
-        Assert.AreEqual(0.6666, Math.Round(controller.AllCriteria["criterionA"].Weight, 4), double.Epsilon);
+        Assert.AreEqual(0.6667, Math.Round(controller.AllCriteria["criterionA"].Weight, 4), double.Epsilon);
         Assert.AreEqual(0.3333, Math.Round(controller.AllCriteria["criterionB"].Weight, 4), double.Epsilon);
     }
 
