@@ -360,8 +360,15 @@ namespace LorbeBex
         private void buttonPrintResult_Click(object sender, EventArgs e)
         {
             // Exports the controller's last evaluated ranking through ExcelSerialization, on the
-            // UI thread.
-            ExcelSerialization.SerializeLastEvaluatedOptimalVariantsToExcel(this.controller);
+            // UI thread. A failed save or start of the viewer is shown.
+            try
+            {
+                ExcelSerialization.SerializeLastEvaluatedOptimalVariantsToExcel(this.controller);
+            }
+            catch (Exception ex)
+            {
+                ShowError(ex.Message);
+            }
         }
     }
 }

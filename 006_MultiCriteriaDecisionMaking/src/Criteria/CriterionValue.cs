@@ -79,8 +79,10 @@ namespace MultiCriteriaDecisionMaking.Criteria
                     || value is int
                     || value is uint
                     || value is long
+                    || value is ulong
                     || value is float
                     || value is double
+                    || value is decimal
                     || value is System.Numerics.BigInteger;
         }
 

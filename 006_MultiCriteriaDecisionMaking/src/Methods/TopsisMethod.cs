@@ -40,7 +40,9 @@ namespace MultiCriteriaDecisionMaking.Methods
                 criteriaMatrix[i, numberOfCriteria + 1] = Math.Sqrt(criteriaMatrix[i, numberOfCriteria + 1].Value);
 
                 var variant = variantsToEvaluate[i];
-                variant.EvaluatedWeight = criteriaMatrix[i, numberOfCriteria] / (criteriaMatrix[i, numberOfCriteria + 1] + criteriaMatrix[i, numberOfCriteria]);
+                var sumOfDistances = criteriaMatrix[i, numberOfCriteria + 1] + criteriaMatrix[i, numberOfCriteria];
+                // Obě vzdálenosti jsou nulové, jen když mají všechny varianty stejné hodnoty; pak jsou všechny nejlepší.
+                variant.EvaluatedWeight = sumOfDistances == 0 ? 1 : criteriaMatrix[i, numberOfCriteria] / sumOfDistances;
             }
         }
 

@@ -238,7 +238,10 @@ public static class ExcelSerialization
 			};
 			proc.Start();
 		}
-		catch (Exception) { }
+		catch (Exception ex)
+		{
+			throw new Exception("Výsledek se nepodařilo uložit nebo otevřít.", ex);
+		}
 	}
 
 	private static string GetTempFileName()
