@@ -85,16 +85,16 @@ namespace LorbeBex
                             _ = Database.TryGetCriteriaWeight(Database.MinDate, Database.MaxDate, out criterionWeight);
                         }
 
-                        this.appInput.Compute(method, criterionWeight);
+                        await Task.Run(() => this.appInput.Compute(method, criterionWeight));
                     }
                     else
                     {
-                        this.appInput.Compute(method);
+                        await Task.Run(() => this.appInput.Compute(method));
                     }
                 }
                 else
                 {
-                    this.appOutput = EventSimulation.Compute(method, setReferenceAlternative: null);
+                    this.appOutput = await Task.Run(() => EventSimulation.Compute(method, setReferenceAlternative: null));
                 }
 
                 ExecuteOnUI(() => this.comboBoxLocation.Items.Clear());
