@@ -9,6 +9,6 @@ dotnet stubs/SrealityStub/bin/Debug/net10.0/SrealityStub.dll "$PORT" &
 STUB=$!
 trap 'kill $STUB' EXIT
 export SREALITY_API_URL="http://127.0.0.1:$PORT"
-cd 005_LorbeBex/bin/Debug/net48
+cd LorbeBex/bin/Debug/net48
 RUN="env LANG=cs_CZ.UTF-8 LC_ALL=cs_CZ.UTF-8 mono LorbeBex.exe"
 if [ -n "$DISPLAY" ]; then $RUN; else xvfb-run -a -s "-screen 0 1280x1024x24" $RUN; fi
