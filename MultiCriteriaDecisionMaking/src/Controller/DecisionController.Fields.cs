@@ -15,6 +15,6 @@ namespace MultiCriteriaDecisionMaking.Controller
         /// </summary>
         private EnumMethod? _lastUsingMethod;
 
-        private bool _lastWeightAutoComputeWeight;
+        private bool _lastAutoComputeWeight;
     }
 }

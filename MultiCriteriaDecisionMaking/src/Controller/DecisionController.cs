@@ -53,24 +53,24 @@ namespace MultiCriteriaDecisionMaking.Controller
         {
             var usingMethod = method ?? _lastUsingMethod ?? throw new ArgumentException("Není zvolena metoda.");
 
-            var criterion = _listOfCriteriaMapper
+            var criteria = _listOfCriteriaMapper
                 .Where(c => autoComputeWeight ? c.Value.IsMeasuring : c.Value.Weight > 0)
                 .Select(c => c.Value)
                 .ToList();
 
-            if (criterion.Count == 0)
+            if (criteria.Count == 0)
             {
                 throw new Exception("Není vybráno žádné kritérium s váhou. Vyhodnocení nelze provést!");
             }
 
-            var sumOfWeights = criterion.Sum(c => c.Weight);
-            for (int i = 0; i < criterion.Count; i++)
+            var sumOfWeights = criteria.Sum(c => c.Weight);
+            for (int i = 0; i < criteria.Count; i++)
             {
-                criterion[i].NormalizedWeight = autoComputeWeight ? 1.0 / criterion.Count : criterion[i].Weight / sumOfWeights;
+                criteria[i].NormalizedWeight = autoComputeWeight ? 1.0 / criteria.Count : criteria[i].Weight / sumOfWeights;
             }
 
             var listOfFilteredVariants = Variants
-                .Where(v => criterion.All(c => v.GetCriterionValueOrDefault(c.Name)?.Value != null))
+                .Where(v => criteria.All(c => v.GetCriterionValueOrDefault(c.Name)?.Value != null))
                 .ToList();
 
             if (listOfFilteredVariants.Count == 0)
@@ -85,29 +85,29 @@ namespace MultiCriteriaDecisionMaking.Controller
 
             if (usingMethod == EnumMethod.ElectreI)
             {
-                ElectreIMethod.EvaluateAndSortVariants(listOfFilteredVariants, criterion);
+                ElectreIMethod.EvaluateAndSortVariants(listOfFilteredVariants, criteria);
             }
             else if (usingMethod == EnumMethod.Lexicographic)
             {
 
-                LexicographicMethod.EvaluateAndSortVariants(listOfFilteredVariants, criterion);
+                LexicographicMethod.EvaluateAndSortVariants(listOfFilteredVariants, criteria);
             }
             else if (usingMethod == EnumMethod.Oreste)
             {
-                OresteMethod.EvaluateAndSortVariants(listOfFilteredVariants, criterion);
+                OresteMethod.EvaluateAndSortVariants(listOfFilteredVariants, criteria);
             }
             else if (usingMethod == EnumMethod.Topsis)
             {
-                TopsisMethod.EvaluateAndSortVariants(listOfFilteredVariants, criterion);
+                TopsisMethod.EvaluateAndSortVariants(listOfFilteredVariants, criteria);
             }
             else if (usingMethod == EnumMethod.WSA)
             {
-                WeightedSumApproachMethod.EvaluateAndSortVariants(listOfFilteredVariants, criterion);
+                WeightedSumApproachMethod.EvaluateAndSortVariants(listOfFilteredVariants, criteria);
             }
 
             _lastUsingMethod = usingMethod;
-            _lastWeightAutoComputeWeight = autoComputeWeight;
-            return (listOfFilteredVariants, criterion);
+            _lastAutoComputeWeight = autoComputeWeight;
+            return (listOfFilteredVariants, criteria);
         }
 
         public (List<Variant> variants, List<Criterion> criterion) GetResultOfLastSuccessfulEvaluatedMethod(out bool autoComputeWeight)
@@ -118,8 +118,8 @@ namespace MultiCriteriaDecisionMaking.Controller
                 return (new List<Variant>(), new List<Criterion>());
             }
 
-            var result = GetSortedOptimalVariantsByMethod(_lastUsingMethod, _lastWeightAutoComputeWeight);
-            autoComputeWeight = _lastWeightAutoComputeWeight;
+            var result = GetSortedOptimalVariantsByMethod(_lastUsingMethod, _lastAutoComputeWeight);
+            autoComputeWeight = _lastAutoComputeWeight;
             return result;
         }
     }

@@ -56,7 +56,7 @@ namespace MultiCriteriaDecisionMaking.Criteria
                 double numberValue = Convert.ToDouble(value);
                 SetValueForRankingCriterion(numberValue);
             }
-            else if (value as string is string text && double.TryParse(text, out double doubleNumber))
+            else if (value is string text && double.TryParse(text, out double doubleNumber))
             {
                 SetValueForRankingCriterion(doubleNumber);
                 return;

@@ -89,7 +89,7 @@ internal static class ElectreIMethod
 
                     if ((criteriaToEvaluate![x].Type == Enums.EnumCriterionGoal.Max && criteriaMatrix[rowIndex, x] > criteriaMatrix[colIndex, x])
                         || (criteriaToEvaluate![x].Type != Enums.EnumCriterionGoal.Max && criteriaMatrix[rowIndex, x] < criteriaMatrix[colIndex, x])
-                        || absoluteDifference < 0.0001)
+                        || absoluteDifference < MethodHelper.DOUBLE_DIFFERENCE_LIMIT)
                     {
                         matrixConcordance[rowIndex, colIndex] += criteriaToEvaluate![x].NormalizedWeight;
                     }
@@ -141,8 +141,8 @@ internal static class ElectreIMethod
                 if (rowIndex == colIndex)
                     continue;
 
-                if ((matrixConcordance[rowIndex, colIndex] > concordanceThreshold || Math.Abs(matrixConcordance[rowIndex, colIndex] - concordanceThreshold) < 0.0001)
-                    && (matrixDiscordance[rowIndex, colIndex] < discordanceThreshold || Math.Abs(matrixDiscordance[rowIndex, colIndex] - discordanceThreshold) < 0.0001))
+                if ((matrixConcordance[rowIndex, colIndex] > concordanceThreshold || Math.Abs(matrixConcordance[rowIndex, colIndex] - concordanceThreshold) < MethodHelper.DOUBLE_DIFFERENCE_LIMIT)
+                    && (matrixDiscordance[rowIndex, colIndex] < discordanceThreshold || Math.Abs(matrixDiscordance[rowIndex, colIndex] - discordanceThreshold) < MethodHelper.DOUBLE_DIFFERENCE_LIMIT))
                 {
                     dominantVariantOrder.Add(rowIndex);
                     beingDominatedVariantOrder.Add(colIndex);

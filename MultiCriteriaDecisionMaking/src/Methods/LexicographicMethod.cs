@@ -49,7 +49,6 @@ internal static class LexicographicMethod
 
             actualVariants = actualVariants
                 .Where(x => x[criterion.Name].NormalizeWeight!.Value == bestComputedWeight)
-                .Select(x => x)
                 .ToList();
 
             if (actualVariants.Count() == 1)

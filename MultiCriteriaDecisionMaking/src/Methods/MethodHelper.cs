@@ -61,16 +61,14 @@ internal static class MethodHelper
     /// <param name="action">Action to perfom for element</param>
     public static void ForEach<T>(this T[,] target, Action<T> action)
     {
-        T[,] array = target;
-        int rowsUpperBound = array.GetUpperBound(0);
-        int columsUpperBound = array.GetUpperBound(1);
+        int rowsUpperBound = target.GetUpperBound(0);
+        int columsUpperBound = target.GetUpperBound(1);
 
-        for (int rowIndex = array.GetLowerBound(0); rowIndex <= rowsUpperBound; rowIndex++)
+        for (int rowIndex = target.GetLowerBound(0); rowIndex <= rowsUpperBound; rowIndex++)
         {
-            for (int colIndex = array.GetLowerBound(1); colIndex <= columsUpperBound; colIndex++)
+            for (int colIndex = target.GetLowerBound(1); colIndex <= columsUpperBound; colIndex++)
             {
-                T value = array[rowIndex, colIndex];
-                action(value);
+                action(target[rowIndex, colIndex]);
             }
         }
     }

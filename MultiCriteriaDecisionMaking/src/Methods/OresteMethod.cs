@@ -81,7 +81,7 @@ internal static class OresteMethod
                 }
 
                 matrixP[i, j] = GetMeanRank(better, indifferent);
-                variantsToEvaluate[i].GetCriterionValueOrDefault(criterionName).NormalizeWeight = MethodHelper.SetNormalizeValue(matrixP[i, j], (double)numberOfVariants, 1);
+                variantsToEvaluate[i].GetCriterionValueOrDefault(criterionName).NormalizeWeight = MethodHelper.SetNormalizeValue(matrixP[i, j], numberOfVariants, 1);
             }
         }
 
@@ -90,7 +90,7 @@ internal static class OresteMethod
 
     private static double[,] GetMatrixD()
     {
-        double[,] matrixD = matrix!;
+        double[,] matrixP = matrix!;
         double[,] result = new double[numberOfVariants, numberOfCriteria];
 
         for (int rowIndex = 0; rowIndex < numberOfVariants; rowIndex++)
@@ -99,7 +99,7 @@ internal static class OresteMethod
             {
                 result[rowIndex, colIndex] = Math.Round(
                     Math.Pow(
-                        0.5 * Math.Pow(matrixD![rowIndex, colIndex], EXPONENT_R) 
+                        0.5 * Math.Pow(matrixP[rowIndex, colIndex], EXPONENT_R) 
                         + 0.5 * Math.Pow(criteriaToEvaluate![colIndex].NormalizedWeight, EXPONENT_R), 
                         1.0 / EXPONENT_R),
                     4);
@@ -139,10 +139,8 @@ internal static class OresteMethod
 
     private static double GetMeanRank(int numberOfBetterValues, int numberOfIndefferentValues)
     {
-        int value = 1;
-
         return numberOfIndefferentValues == 1 
-            ? value + numberOfBetterValues
+            ? 1 + numberOfBetterValues
             : numberOfBetterValues + (1 + numberOfIndefferentValues) / 2.0;
     }
 

@@ -16,15 +16,15 @@ namespace MultiCriteriaDecisionMaking.Methods
 
         private static void EvaluateWeightOfVariants()
         {
-            var bestsIndex = numberOfVariants + 1;
-            var worstIndex = numberOfVariants + 2;
+            var worstIndex = numberOfVariants + 1;
+            var bestIndex = numberOfVariants + 2;
 
             for (int i = 0; i < numberOfVariants; i++)
             {
                 for (int j = 0; j < numberOfCriteria; j++)
                 {
-                    var best = criteriaMatrix[bestsIndex, j].Value;
                     var worst = criteriaMatrix[worstIndex, j].Value;
+                    var best = criteriaMatrix[bestIndex, j].Value;
 
                     if (j == 0)
                     {
@@ -32,8 +32,8 @@ namespace MultiCriteriaDecisionMaking.Methods
                         criteriaMatrix[i, numberOfCriteria + 1] = 0.0;
                     }
 
-                    criteriaMatrix[i, numberOfCriteria] += Math.Pow(criteriaMatrix[i, j].Value - best, 2);
-                    criteriaMatrix[i, numberOfCriteria + 1] += Math.Pow(criteriaMatrix[i, j].Value - worst, 2);
+                    criteriaMatrix[i, numberOfCriteria] += Math.Pow(criteriaMatrix[i, j].Value - worst, 2);
+                    criteriaMatrix[i, numberOfCriteria + 1] += Math.Pow(criteriaMatrix[i, j].Value - best, 2);
                 }
 
                 criteriaMatrix[i, numberOfCriteria] = Math.Sqrt(criteriaMatrix[i, numberOfCriteria].Value);

@@ -16,7 +16,7 @@ namespace MultiCriteriaDecisionMaking.Methods
 
         private static void FillCriteriaMatrix()
         {
-            var bestsIndex = numberOfVariants;
+            var bestIndex = numberOfVariants;
             var worstIndex = numberOfVariants + 1;
 
             for (int i = 0; i < numberOfVariants; i++)
@@ -31,7 +31,7 @@ namespace MultiCriteriaDecisionMaking.Methods
                     else
                         throw new Exception("Pro variantu se nepovedlo najít kritérium. Metoda WSA je zastavena.");
 
-                    MethodHelper.SaveWorstAndBestValueOfCriterion(ref criteriaMatrix[worstIndex, j], ref criteriaMatrix[bestsIndex, j],
+                    MethodHelper.SaveWorstAndBestValueOfCriterion(ref criteriaMatrix[worstIndex, j], ref criteriaMatrix[bestIndex, j],
                         criteriaMatrix[i, j], criterion.Type);
                 }
             }
@@ -39,7 +39,7 @@ namespace MultiCriteriaDecisionMaking.Methods
 
         private static void NormalizeCriteriaMatrix()
         {
-            var bestsIndex = numberOfVariants;
+            var bestIndex = numberOfVariants;
             var worstIndex = numberOfVariants + 1;
 
             for (int i = 0; i < numberOfVariants; i++)
@@ -49,7 +49,7 @@ namespace MultiCriteriaDecisionMaking.Methods
                     criteriaMatrix[i, j] = MethodHelper.SetNormalizeValue(
                         value: criteriaMatrix[i, j].Value,
                         worstValue: criteriaMatrix[worstIndex, j].Value,
-                        bestValue: criteriaMatrix[bestsIndex, j].Value
+                        bestValue: criteriaMatrix[bestIndex, j].Value
                     );
 
                     // Nastaví normalizovanou hodnotu i pro kritérium

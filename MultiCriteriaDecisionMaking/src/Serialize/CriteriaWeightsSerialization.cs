@@ -57,14 +57,14 @@ public static class CriteriaWeightsSerialization
 				var name = lineSplitted[0];
 				var weight = double.Parse(lineSplitted[1]);
 				var isMeasuring = bool.Parse(lineSplitted[2]);
-				var isQualitative = lineSplitted[4];
+				var categories = lineSplitted[4];
 				var criterion = controller.GetCriterion(name);
 				criterion.Weight = weight;
 				criterion.IsMeasuring = isMeasuring;
 
-				if (!string.IsNullOrWhiteSpace(isQualitative) && criterion is QualitativeCriterion qualitative)
+				if (!string.IsNullOrWhiteSpace(categories) && criterion is QualitativeCriterion qualitative)
 				{
-					var categoriesDeserialize = isQualitative.Split(CATEGORIES_DELIMITER.ToCharArray());
+					var categoriesDeserialize = categories.Split(CATEGORIES_DELIMITER.ToCharArray());
 
 					foreach (var categoryDeserialize in categoriesDeserialize)
 					{

@@ -56,10 +56,10 @@ public static class ExcelSerialization
 
 		var headerIndex = 5;
 		var headerRowIndex = headerIndex - 1;
-		var criteriaColumnsStartIndexish = 2;
+		var criteriaColumnsStartIndex = 2;
 
 		var currIndex = headerIndex;
-		var endCriteriaIndex = criteriaColumnsStartIndexish + controller.NumberOfAllPossibleCriteria - 1;
+		var endCriteriaIndex = criteriaColumnsStartIndex + controller.NumberOfAllPossibleCriteria - 1;
 
 		// Header for criteria
 		worksheet.Row(headerRowIndex).Style.Font.Bold = true;
@@ -69,15 +69,15 @@ public static class ExcelSerialization
 		worksheet.Column(1).Width = 50;
 		for (var i = 0; i < controller.NumberOfAllPossibleCriteria; i++)
 		{
-			worksheet.Column(criteriaColumnsStartIndexish + i).Width = 18;
-			var criteria = controller.GetCriterionByIndex(i);
-			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndexish + i].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
-			var suffixWeight = !wasAutoComputeWeight ? $" ({criteria.RawWeight} bodů)" : string.Empty;
-			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndexish + i].Value = $"{criteria.Name}{suffixWeight}";
+			worksheet.Column(criteriaColumnsStartIndex + i).Width = 18;
+			var criterion = controller.GetCriterionByIndex(i);
+			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndex + i].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
+			var suffixWeight = !wasAutoComputeWeight ? $" ({criterion.RawWeight} bodů)" : string.Empty;
+			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndex + i].Value = $"{criterion.Name}{suffixWeight}";
 
-			worksheet.Cells[headerRowIndex - 1, criteriaColumnsStartIndexish + i].Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
-			worksheet.Cells[headerRowIndex - 1, criteriaColumnsStartIndexish + i].Value = $"{criteria.Type}";
-			worksheet.Cells[headerRowIndex - 1, criteriaColumnsStartIndexish + i].Style.Font.Bold = true;
+			worksheet.Cells[headerRowIndex - 1, criteriaColumnsStartIndex + i].Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
+			worksheet.Cells[headerRowIndex - 1, criteriaColumnsStartIndex + i].Value = $"{criterion.Type}";
+			worksheet.Cells[headerRowIndex - 1, criteriaColumnsStartIndex + i].Style.Font.Bold = true;
 		}
  
 		// Data for variants
@@ -86,13 +86,13 @@ public static class ExcelSerialization
 			worksheet.Cells[currIndex, 1].Value = variant.Name;
 			for (var i = 0; i < controller.NumberOfAllPossibleCriteria; i++)
 			{
-				var criteria = controller.GetCriterionByIndex(i);
-				var data = variant.GetCriterionValueOrDefault(criteria.Name)?.Value;
+				var criterion = controller.GetCriterionByIndex(i);
+				var data = variant.GetCriterionValueOrDefault(criterion.Name)?.Value;
 
 				if (data == null)
 					continue;
 
-				worksheet.Cells[currIndex, criteriaColumnsStartIndexish + i].Value = (double)data;
+				worksheet.Cells[currIndex, criteriaColumnsStartIndex + i].Value = (double)data;
 			}
 
 			currIndex++;
@@ -135,10 +135,10 @@ public static class ExcelSerialization
 
 		var headerIndex = 4;
 		var headerRowIndex = headerIndex - 1;
-		var criteriaColumnsStartIndexish = 2;
+		var criteriaColumnsStartIndex = 2;
 
 		var currIndex = headerIndex;
-		var endCriteriaIndex = criteriaColumnsStartIndexish + criteria.Count;
+		var endCriteriaIndex = criteriaColumnsStartIndex + criteria.Count;
 
 		// Header for criteria
 		worksheet.Row(headerRowIndex).Style.Font.Bold = true;
@@ -152,9 +152,9 @@ public static class ExcelSerialization
 		worksheet.Column(1).Width = 50;
 		for (var i = 0; i < criteria.Count; i++)
 		{
-			worksheet.Column(criteriaColumnsStartIndexish + i).Width = 18;
-			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndexish + i].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
-			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndexish + i].Value = $"{criteria[i].Name} ({criteria[i].NormalizedWeight})";
+			worksheet.Column(criteriaColumnsStartIndex + i).Width = 18;
+			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndex + i].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
+			worksheet.Cells[headerRowIndex, criteriaColumnsStartIndex + i].Value = $"{criteria[i].Name} ({criteria[i].NormalizedWeight})";
 		}
 
 		worksheet.Column(endCriteriaIndex).Width = 12;
@@ -167,7 +167,7 @@ public static class ExcelSerialization
 			worksheet.Cells[currIndex, 1].Value = variant.Name;
 			for (var i = 0; i < criteria.Count; i++)
 			{
-				worksheet.Cells[currIndex, criteriaColumnsStartIndexish + i].Value = variant.GetCriterionValueOrDefault(criteria[i].Name).NormalizeWeight;
+				worksheet.Cells[currIndex, criteriaColumnsStartIndex + i].Value = variant.GetCriterionValueOrDefault(criteria[i].Name).NormalizeWeight;
 			}
 			worksheet.Cells[currIndex, endCriteriaIndex].Value = variant.EvaluatedWeight;
 			worksheet.Cells[currIndex, endCriteriaIndex].Style.Font.Bold = true;
