@@ -26,7 +26,7 @@ public static class EnumCriterion
     /// <summary>
     /// Položky inzerátu (items) s kategoriemi.
     /// </summary>
-    public static readonly Dictionary<string, List<string>> QualitativecriterionNames = new()
+    public static readonly Dictionary<string, List<string>> QualitativeCriterionNames = new()
     {
         { "Stavba", new() { "Cihlová", "Panelová", "Smíšená", "Skeletová" } },
         { "Stav objektu", new() { "Novostavba", "Po rekonstrukci", "Velmi dobrý", "Dobrý", "Před rekonstrukcí" } },

@@ -136,10 +136,10 @@ namespace Sreality.Service
                 controller.AddCriterion(criterionMax);
             }
 
-            foreach (var criterionName in EnumCriterion.QualitativecriterionNames)
+            foreach (var criterionCategories in EnumCriterion.QualitativeCriterionNames)
             {
-                QualitativeCriterion criterionQualitative = new(criterionName.Key, 0, EnumCriterionGoal.Max);
-                foreach (var item in criterionName.Value)
+                QualitativeCriterion criterionQualitative = new(criterionCategories.Key, 0, EnumCriterionGoal.Max);
+                foreach (var item in criterionCategories.Value)
                 {
                     criterionQualitative.TryAddCategory(item, 1);
                 }
