@@ -113,12 +113,12 @@ namespace LorbeBex
             comboBoxMethod.DisplayMember = "Description";
             comboBoxMethod.ValueMember = "Value";
 
-            // Keeps every EnumMethod, except those in the BasedComputedWeight category while the
+            // Keeps every EnumMethod, except those in the Ordinal category while the
             // auto-weight box is ticked. Each entry's text is its Description attribute, which
             // must exist or the ! dereference throws.
             comboBoxMethod.DataSource = Enum.GetValues(typeof(EnumMethod))
                 .Cast<EnumMethod>()
-                .Where(value => value.GetMethodCategory() != EnumMethodCategory.Ordinal || checkBoxAutoComputeWeight.Checked != true || checkBoxAutoComputeWeight.Checked != true)
+                .Where(value => value.GetMethodCategory() != EnumMethodCategory.Ordinal || checkBoxAutoComputeWeight.Checked != true)
                 .Select(value => new MethodValueDescription
                 {
                     Description = (value.GetType().GetField(value.ToString())!.GetCustomAttribute(typeof(DescriptionAttribute)) as DescriptionAttribute)!.Description,
@@ -159,7 +159,6 @@ namespace LorbeBex
             // Keeps the user on the result tab until Evaluate unlocks it.
             lockedPage = 2;
             SetDataLoadingState(true);
-            var dispUI = this;
             labelStResult.Text = RESULT_IS_EVALUATING;
             linkLabelStResult.Links.Clear();
             labelNdResult.Text = RESULT_IS_EVALUATING;
@@ -174,9 +173,9 @@ namespace LorbeBex
             // reads controls.
             EnumMethod? method = (comboBoxMethod.SelectedItem as MethodValueDescription)?.Value;
             bool autoComputeWeight = checkBoxAutoComputeWeight.Checked;
-            Thread thread = new(async () =>
+            Thread thread = new(() =>
             {
-                Evaluate(dispUI, method, autoComputeWeight);
+                Evaluate(this, method, autoComputeWeight);
             });
             thread.Start();
         }

@@ -357,16 +357,13 @@ namespace LorbeBex
 
             groupBoxFlatCategory.Focus();
 
-            // Captured on the UI thread so the worker can send UI updates back through it.
-            var dispUI = this;
-
             lockedPage = 0; // zamkne na prvním tabu
             SetDataLoadingState(true);
             listViewCriteria.SelectedItems.Clear();
             CleanSetForNoCriteriaSelected();
             groupBoxQualitativeData.Hide();
             // Because the lambda is async, the thread ends at the first await and the rest
-            // continues elsewhere. That is why every control change below goes through dispUI.
+            // continues elsewhere. That is why every control change below goes through Invoke.
             Thread thread = new(async () =>
             {
                 FlatParameter parameter = new FlatParameter()
@@ -389,7 +386,7 @@ namespace LorbeBex
                 {
                     // Runs on success and on failure, so the button and the tab lock are always
                     // restored. After a failure, the return skips the tab switch.
-                    dispUI.Invoke(() =>
+                    Invoke(() =>
                     {
                         SetDataLoadingState(false);
                     });
@@ -400,7 +397,7 @@ namespace LorbeBex
                 }
                 // This runs after the unlock in finally, so mainTabControl_Selecting lets the
                 // criteria tab be shown.
-                dispUI.Invoke(() =>
+                Invoke(() =>
                 {
                     // Posun do dalšího tabu
                     mainTabControl.SelectedTab = criteriaTab;
