@@ -10,7 +10,7 @@ namespace MultiCriteriaDecisionMakingTest
     public class ControllerTest
     {
         /// <summary>
-        /// Тестирует добавление качественного критерия при уже существующем критерии
+        /// Testuje přidání kvalitativního kritéria, když kritérium již existuje
         /// </summary>
         [TestMethod]
         public void AddCriterion_InsertExistingQualitativeCriterion_ThrowsException()
@@ -27,7 +27,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление ранжирующего критерия при уже существующем критерии
+        /// Testuje přidání kvantitativního kritéria, když kritérium již existuje
         /// </summary>
         [TestMethod]
         public void AddCriterion_InsertExistingQuantitativeCriterion_ThrowsException()
@@ -44,7 +44,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление критерия с существующим именем
+        /// Testuje přidání kritéria s existujícím názvem
         /// </summary>
         [TestMethod]
         public void AddCriterion_InsertCriterionWithExistingName_ThrowsException()
@@ -61,7 +61,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление критерия
+        /// Testuje přidání kritéria
         /// </summary>
         [TestMethod]
         public void AddCriterion_InsertCriterion_NumberOfAllPossibleCriteriaIsEqualOne()
@@ -76,7 +76,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление двух критериев и возвращение критерия по значению
+        /// Testuje přidání dvou kritérií a vrácení kritéria podle názvu
         /// </summary>
         [TestMethod]
         public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByName()
@@ -93,7 +93,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление двух критериев и возвращение критерия по индексу
+        /// Testuje přidání dvou kritérií a vrácení kritéria podle indexu
         /// </summary>
         [TestMethod]
         public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex()
@@ -110,10 +110,10 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление двух критериев и возвращение критерия по индексу
+        /// Testuje přidání dvou kritérií a vrácení kritéria podle indexu za koncem
         /// </summary>
         [TestMethod]
-        public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex_ThrowsException()
+        public void AddCriterion_InsertTwoCriteria_IndexAfterLast_ThrowsException()
         {
             DecisionController controller = new DecisionController();
             QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
@@ -126,10 +126,10 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление двух критериев и возвращение критерия по индексу
+        /// Testuje přidání dvou kritérií a vrácení kritéria podle záporného indexu
         /// </summary>
         [TestMethod]
-        public void AddCriterion_InsertTwoCriteria_ReturnsCriteriaByIndex_ThrowsException2()
+        public void AddCriterion_InsertTwoCriteria_NegativeIndex_ThrowsException()
         {
             DecisionController controller = new DecisionController();
             QuantitativeCriterion criterion1 = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
@@ -142,7 +142,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление критерия и возвращение другого критерия
+        /// Testuje přidání kritéria a vrácení jiného kritéria
         /// </summary>
         [TestMethod]
         public void GetCriterion_GetNonExistentCriteria_ThrowsException()
@@ -156,7 +156,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует добавление критериев и очистку списка критериев
+        /// Testuje přidání kritérií a vymazání seznamu kritérií
         /// </summary>
         [TestMethod]
         public void ClearCriteria_ClearCriteria_ReturnsZeroCriteria()
@@ -173,7 +173,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с нулевым методом
+        /// Testuje vyhodnocení bez metody
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_NullMethod_ThrowsException()
@@ -184,7 +184,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с не указанными критериями и вариантами
+        /// Testuje vyhodnocení bez zadaných kritérií a variant
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_NoCriteriaAndNoVariants_ThrowsException()
@@ -195,7 +195,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с не указанными критериями
+        /// Testuje vyhodnocení bez zadaných kritérií
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_NoCriteria_ThrowsException()
@@ -208,7 +208,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с не указанными критериями измерения
+        /// Testuje vyhodnocení bez měřených kritérií
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_NoMeasuringCriteria_ThrowsException()
@@ -229,7 +229,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с не указанными вариантами
+        /// Testuje vyhodnocení bez zadaných variant
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_NoVariants_ThrowsException()
@@ -244,7 +244,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с нулевым весом измерительного критерия
+        /// Testuje vyhodnocení s nulovou váhou měřeného kritéria
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_ZeroWeightMeasuringCriterion_ThrowsException()
@@ -265,7 +265,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения при варианте без измерительного критерия
+        /// Testuje vyhodnocení, když varianta nemá hodnotu měřeného kritéria
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_VariantWithoutMeasuringCriterion_ThrowsException()
@@ -281,7 +281,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с весом больше одного из измерительных критериев в ранжирующей последовательности
+        /// Testuje vyhodnocení s vahou měřeného kritéria větší než jedna v pořadí podle vah
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_RankOrderWeightMeasuringCriterion_HasNormalizedWeight()
@@ -310,7 +310,7 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение решения с весом повторяющимся в измерительных критериях в ранжирующей последовательности
+        /// Testuje vyhodnocení se stejnou vahou měřených kritérií v pořadí podle vah
         /// </summary>
         [TestMethod]
         public void GetOptimalVariantsByMethod_SameWeightMeasuringCriterion_HasSameNormalizedWeight()
@@ -339,24 +339,24 @@ namespace MultiCriteriaDecisionMakingTest
         }
 
         /// <summary>
-        /// Тестирует получение списка вариантов и критериев при отсутствии последнего успешного решения
+        /// Testuje vrácení variant a kritérií, když žádné vyhodnocení neuspělo
         /// </summary>
         [TestMethod]
         public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsEmptyLists()
         {
             DecisionController controller = new DecisionController();
 
-            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
+            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasAutoComputeWeight);
 
             Assert.AreEqual(0, optimalVariants.criterion.Count);
             Assert.AreEqual(0, optimalVariants.variants.Count);
         }
 
         /// <summary>
-        /// Тестирует получение списка вариантов и критериев при неуспешном последнем успешном решении
+        /// Testuje vrácení variant a kritérií po neúspěšném vyhodnocení
         /// </summary>
         [TestMethod]
-        public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsEmptyLists1()
+        public void GetResultOfLastSuccessfulEvaluatedMethod_FailedEvaluation_ReturnsEmptyLists()
         {
             DecisionController controller = new DecisionController();
             QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 0);
@@ -374,17 +374,17 @@ namespace MultiCriteriaDecisionMakingTest
             }
             catch (Exception e) when (e is not AssertFailedException) { }
 
-            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
+            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasAutoComputeWeight);
 
             Assert.AreEqual(0, optimalVariants.criterion.Count);
             Assert.AreEqual(0, optimalVariants.variants.Count);
         }
 
         /// <summary>
-        /// Тестирует получение списка вариантов и критериев при успешном последнем успешном решении
+        /// Testuje vrácení variant a kritérií po úspěšném vyhodnocení
         /// </summary>
         [TestMethod]
-        public void GetResultOfLastSuccessfulEvaluatedMethod_NoLastSuccessfulEvaluation_ReturnsNotEmptyLists()
+        public void GetResultOfLastSuccessfulEvaluatedMethod_SuccessfulEvaluation_ReturnsNotEmptyLists()
         {
             DecisionController controller = new DecisionController();
             QuantitativeCriterion criterion = new QuantitativeCriterion("Criterion1", EnumCriterionGoal.Max, 5)
@@ -400,7 +400,7 @@ namespace MultiCriteriaDecisionMakingTest
 
             controller.GetSortedOptimalVariantsByMethod(EnumMethod.WSA, false);
 
-            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasSuccess);
+            var optimalVariants = controller.GetResultOfLastSuccessfulEvaluatedMethod(out bool wasAutoComputeWeight);
 
             Assert.AreEqual(1, optimalVariants.criterion.Count);
             Assert.AreEqual(1, optimalVariants.variants.Count);

@@ -231,11 +231,10 @@ namespace MultiCriteriaDecisionMakingTest
             };
 
             // Act
-            var sortedCriteria = criteria;
-            MethodHelper.SortCriteriaByOrder(sortedCriteria);
+            MethodHelper.SortCriteriaByOrder(criteria);
 
             // Assert
-            Assert.AreEqual(5, sortedCriteria[0].Weight);
+            Assert.AreEqual(5, criteria[0].Weight);
         }
 
         [TestMethod]
@@ -252,11 +251,10 @@ namespace MultiCriteriaDecisionMakingTest
             };
 
             // Act
-            var sortedCriteria = criteria;
-            MethodHelper.SortCriteriaByOrder(sortedCriteria);
+            MethodHelper.SortCriteriaByOrder(criteria);
 
             // Assert
-            Assert.AreEqual(4, sortedCriteria[0].Weight);
+            Assert.AreEqual(4, criteria[0].Weight);
         }
         #endregion
 
@@ -275,11 +273,10 @@ namespace MultiCriteriaDecisionMakingTest
             };
 
             // Act
-            var sortedCriteria = criteria;
-            MethodHelper.SortCriteriaByOrderWithoutDuplicity(sortedCriteria);
+            MethodHelper.SortCriteriaByOrderWithoutDuplicity(criteria);
 
             // Assert
-            Assert.AreEqual(5, sortedCriteria[0].Weight);
+            Assert.AreEqual(5, criteria[0].Weight);
         }
 
         [TestMethod]
