@@ -70,7 +70,7 @@ namespace LorbeBex
             polarChartVariants.Update();
 
             // Nastavení defaultních hodnot pro labely
-            labelStResult.Text = "---";
+            labelStResult.Text = DEFAULT_RESULT;
             linkLabelStResult.Text = string.Empty;
             // Only link data starting with "http" is opened. ShellExecute hands it to the
             // system's default handler; the three labels share this rule.
@@ -82,7 +82,7 @@ namespace LorbeBex
                     Process.Start(ShellExecute.StartInfo(link));
             };
 
-            labelNdResult.Text = "---";
+            labelNdResult.Text = DEFAULT_RESULT;
             linkLabelNdResult.Text = string.Empty;
             linkLabelNdResult.LinkClicked += (sender, e) =>
             {
@@ -91,7 +91,7 @@ namespace LorbeBex
                     Process.Start(ShellExecute.StartInfo(link));
             };
 
-            labelRdResult.Text = "---";
+            labelRdResult.Text = DEFAULT_RESULT;
             linkLabelRdResult.Text = string.Empty;
             linkLabelRdResult.LinkClicked += (sender, e) =>
             {

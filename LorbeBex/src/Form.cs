@@ -251,7 +251,7 @@ namespace LorbeBex
                 // The old region was reset just above, so the clicked one normally reads 0 and
                 // becomes 1. Clicking the selected region again keeps it selected; a click only
                 // moves the selection and never clears it.
-                wpfGeoMap.UpdateKey(mapData.Id, heats[mapData.Id] == 0 ? SELECTED_LAND_VALUE : DEFAULT_LAND_VALUE);
+                wpfGeoMap.UpdateKey(mapData.Id, heats[mapData.Id] == DEFAULT_LAND_VALUE ? SELECTED_LAND_VALUE : DEFAULT_LAND_VALUE);
             }
         }
 
